@@ -45,6 +45,8 @@ public class intro_script : MonoBehaviour
 
 	public string test;
 
+	public string cross_promotion_url = "http://203.0.113.10:8080/Cross/CrossPromotion";
+
 	void Awake()
 	{
 		Application.targetFrameRate = 30;
@@ -245,7 +247,7 @@ public class intro_script : MonoBehaviour
 
     private IEnumerator RequestUrl()
     {
-		String urlStr = "http://203.0.113.10:8080/Cross/CrossPromotion";
+		String urlStr = this.cross_promotion_url;
 		String postData = "{'appname':'monsterwife', 'channel':'uc','platform':'android','language':'chinese'}";
 
 		string result = PostUrl(urlStr, postData);
