@@ -63,7 +63,7 @@ public class intro_script : MonoBehaviour
 		adsManager.InitializeAds();
 		RONativeBridge.Instance.CallFromUnity("authenticateLocalPlayer", string.Empty);
 
-		singletone.Instance.lang_num = int.Parse(SecurityPlayerPrefs.GetString("lang_num", "0"));
+		singletone.Instance.lang_num = int.Parse(SecurityPlayerPrefs.GetString("lang_num", "1"));
 		singletone.Instance.first_time = int.Parse(SecurityPlayerPrefs.GetString("first_time", "0"));        // first 시점 : 스토리 텔링 출력 / 회색 컷신이 3단계까지만 진행
 		singletone.Instance.ending_complete = int.Parse(SecurityPlayerPrefs.GetString("Ending_complete", "0"));
 		singletone.Instance.BGM_onoff = int.Parse(SecurityPlayerPrefs.GetString("BGM_onoff", "0"));
@@ -72,7 +72,7 @@ public class intro_script : MonoBehaviour
 
 		check_lang();
 		check_intro_sound();
-		btn_Language(1);
+		btn_Language(singletone.Instance.lang_num);
 	}
 
 	public void btn_game_start()

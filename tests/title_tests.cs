@@ -62,6 +62,10 @@ public class title_tests : scene_test
 		Assert.Equal("2", PlayerPrefs.GetString("lang_num", ""));
 		send("intro", "btn_pop_lang_unactive");
 		Assert.DoesNotContain("pop_lang_selet", screen);
+		load(0);
+		send("intro", "btn_pop_lang_active");
+		Assert.Contains("btn_lang_2 [lang_on]", screen);
+		Assert.Equal("2", PlayerPrefs.GetString("lang_num", ""));
 	}
 
 	[Fact]
