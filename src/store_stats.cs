@@ -683,7 +683,7 @@ public class store_stats : MonoBehaviour
 					h.script._world.check_minimee();
 					return;
 				}
-				h.script._world.effect_systemtext(13);
+				h.script._world.effect_systemtext(10);
 				return;
 			}
 			else
