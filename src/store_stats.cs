@@ -30,9 +30,9 @@ public class store_stats : MonoBehaviour
 	{
 		if (h.script._world.gold >= h.script._all_stats.item_arr[this.list_store_arr[this.target_num_store].item_num].buy_price)
 		{
-			// Only the first GetShoreLength() pocket slots are searched. If that returns 0, the
+			// Only the first GetPocketLength() pocket slots are searched. If that returns 0, the
 			// loop never runs and the player gets neither the item nor a message.
-			for (int i = 0; i < this.GetShoreLength(); i++)
+			for (int i = 0; i < this.GetPocketLength(); i++)
 			{
 				if (h.script._inven_stats.pocket_arr[i].stats.Equals(0))
 				{
@@ -48,7 +48,7 @@ public class store_stats : MonoBehaviour
 				}
 				// Reached only when the last searched slot is also taken, so the "pocket full"
 				// text shows once.
-				if (i.Equals(this.GetShoreLength() - 1))
+				if (i.Equals(this.GetPocketLength() - 1))
 				{
 					h.script._world.effect_systemtext(2);
 				}
@@ -74,7 +74,7 @@ public class store_stats : MonoBehaviour
 	{
 		if (h.script._world.gold >= h.script._all_stats.item_arr[this.list_store2_arr[this.target_num_store2].item_num].buy_price)
 		{
-			for (int i = 0; i < this.GetShoreLength(); i++)
+			for (int i = 0; i < this.GetPocketLength(); i++)
 			{
 				if (h.script._inven_stats.pocket_arr[i].stats.Equals(0))
 				{
@@ -88,7 +88,7 @@ public class store_stats : MonoBehaviour
 					h.script._world.sound_play(11);
 					break;
 				}
-				if (i.Equals(this.GetShoreLength() - 1))
+				if (i.Equals(this.GetPocketLength() - 1))
 				{
 					h.script._world.effect_systemtext(2);
 				}
@@ -107,7 +107,7 @@ public class store_stats : MonoBehaviour
 	/// gives 20, 2 gives 30. Any other value logs an error and returns 0, which disables every
 	/// purchase that loops on it.
 	/// </summary>
-	private int GetShoreLength()
+	private int GetPocketLength()
 	{
 		switch (h.script._world.buy_pocket_sheet_data)
 		{
@@ -170,7 +170,7 @@ public class store_stats : MonoBehaviour
 	{
 		if (h.script._world.gold >= h.script._all_stats.item_arr[this.list_stall_arr[this.target_num_stall].item_num].buy_price)
 		{
-			for (int i = 0; i < this.GetShoreLength(); i++)
+			for (int i = 0; i < this.GetPocketLength(); i++)
 			{
 				if (h.script._inven_stats.pocket_arr[i].stats.Equals(0))
 				{
@@ -184,7 +184,7 @@ public class store_stats : MonoBehaviour
 					h.script._world.sound_play(11);
 					break;
 				}
-				if (i.Equals(this.GetShoreLength() - 1))
+				if (i.Equals(this.GetPocketLength() - 1))
 				{
 					h.script._world.effect_systemtext(2);
 				}
@@ -200,7 +200,7 @@ public class store_stats : MonoBehaviour
 	/// </summary>
 	public void buy_stall_item(int id)
 	{
-		for (int i = 0; i < this.GetShoreLength(); i++)
+		for (int i = 0; i < this.GetPocketLength(); i++)
 		{
 			if (h.script._inven_stats.pocket_arr[i].stats.Equals(0))
 			{
@@ -211,7 +211,7 @@ public class store_stats : MonoBehaviour
 				h.script._world.sound_play(11);
 				break;
 			}
-			if (i.Equals(this.GetShoreLength() - 1))
+			if (i.Equals(this.GetPocketLength() - 1))
 			{
 				h.script._world.effect_systemtext(2);
 			}
@@ -234,7 +234,7 @@ public class store_stats : MonoBehaviour
 	{
 		if (h.script._world.dia >= h.script._all_stats.item_arr[this.list_magicstore_arr[this.target_num_magicstore].item_num].buy_price)
 		{
-			for (int i = 0; i < this.GetShoreLength(); i++)
+			for (int i = 0; i < this.GetPocketLength(); i++)
 			{
 				if (h.script._inven_stats.pocket_arr[i].stats.Equals(0))
 				{
@@ -247,7 +247,7 @@ public class store_stats : MonoBehaviour
 					h.script._world.sound_play(11);
 					break;
 				}
-				if (i.Equals(this.GetShoreLength() - 1))
+				if (i.Equals(this.GetPocketLength() - 1))
 				{
 					h.script._world.effect_systemtext(2);
 				}
