@@ -336,11 +336,11 @@ public class store_stats : MonoBehaviour
 		// level itself, so level 0 would earn nothing.
 		if (h.script._player_stats.player_level >= 2)
 		{
-			h.script._world.gold += (long)(h.script._world.tmp_all_sellprice * (int)((float)h.script._player_stats.player_level * 0.5f));
+			h.script._world.gold += h.script._world.tmp_all_sellprice * (int)(h.script._player_stats.player_level * 0.5f);
 		}
 		else
 		{
-			h.script._world.gold += (long)(h.script._world.tmp_all_sellprice * h.script._player_stats.player_level);
+			h.script._world.gold += h.script._world.tmp_all_sellprice * h.script._player_stats.player_level;
 		}
 		h.script._world.clear_inven();
 		// Success feedback plays only when something was actually worth money. Quest 27 and the
@@ -399,11 +399,11 @@ public class store_stats : MonoBehaviour
 		}
 		if (h.script._player_stats.player_level >= 2)
 		{
-			h.script._world.gold += (long)(h.script._world.tmp_all_sellprice * (int)((float)h.script._player_stats.player_level * 0.5f));
+			h.script._world.gold += h.script._world.tmp_all_sellprice * (int)(h.script._player_stats.player_level * 0.5f);
 		}
 		else
 		{
-			h.script._world.gold += (long)(h.script._world.tmp_all_sellprice * h.script._player_stats.player_level);
+			h.script._world.gold += h.script._world.tmp_all_sellprice * h.script._player_stats.player_level;
 		}
 		h.script._world.clear_inven_unUseful();
 		if (h.script._world.tmp_all_sellprice > 0)
@@ -433,11 +433,11 @@ public class store_stats : MonoBehaviour
 			if (h.script._player_stats.player_level >= 2)
 			{
 				// Example at level 4 with sell_price 20 and a stack of 3: 20 * 3 * 2 = 120 gold.
-				h.script._world.gold += (long)(h.script._all_stats.source_arr[h.script._inven_stats.inven_arr[this.target_num_inven].item].sell_price * h.script._inven_stats.inven_arr[this.target_num_inven].item_num * (int)((float)h.script._player_stats.player_level * 0.5f));
+				h.script._world.gold += h.script._all_stats.source_arr[h.script._inven_stats.inven_arr[this.target_num_inven].item].sell_price * h.script._inven_stats.inven_arr[this.target_num_inven].item_num * (int)(h.script._player_stats.player_level * 0.5f);
 			}
 			else
 			{
-				h.script._world.gold += (long)(h.script._all_stats.source_arr[h.script._inven_stats.inven_arr[this.target_num_inven].item].sell_price * h.script._inven_stats.inven_arr[this.target_num_inven].item_num * h.script._player_stats.player_level);
+				h.script._world.gold += h.script._all_stats.source_arr[h.script._inven_stats.inven_arr[this.target_num_inven].item].sell_price * h.script._inven_stats.inven_arr[this.target_num_inven].item_num * h.script._player_stats.player_level;
 			}
 			// Clearing stats and item_num together marks the slot as empty for every later scan.
 			h.script._inven_stats.inven_arr[this.target_num_inven].stats = 0;
@@ -478,12 +478,12 @@ public class store_stats : MonoBehaviour
 		{
 			if (h.script._all_stats.cart_arr[this.target_num_sot].gold_price > 0)
 			{
-				this.m_imgPayMent.sprite = (this.m_spPayMent[0]);
+				this.m_imgPayMent.sprite = this.m_spPayMent[0];
 				this.text_price_sot.text = Currency.currency(h.script._all_stats.cart_arr[this.target_num_sot].gold_price);
 				this.text_button_sot.text = ScriptLocalization.Get("mian_sot_goumai");
 				return;
 			}
-			this.m_imgPayMent.sprite = (this.m_spPayMent[1]);
+			this.m_imgPayMent.sprite = this.m_spPayMent[1];
 			this.text_price_sot.text = Currency.currency(h.script._all_stats.cart_arr[this.target_num_sot].open_price);
 			this.text_button_sot.text = ScriptLocalization.Get("mian_sot_goumai");
 			return;
@@ -974,7 +974,7 @@ public class store_stats : MonoBehaviour
 	/// </summary>
 	private void btn_use_pocket_food()
 	{
-		h.script._world.player_HP += (float)((int)((float)h.script._all_stats.item_arr[h.script._inven_stats.pocket_arr[this.target_num_inven - 30].item].effect / 10f));
+		h.script._world.player_HP += (int)(h.script._all_stats.item_arr[h.script._inven_stats.pocket_arr[this.target_num_inven - 30].item].effect / 10f);
 		h.script._inven_stats.pocket_arr[this.target_num_inven - 30].stats = 0;
 		h.script._world.check_PlayerhelthData();
 		h.script._world.effect_yum();
@@ -986,7 +986,7 @@ public class store_stats : MonoBehaviour
 		// so one item can push HP past it.
 		if (h.script._world.player_HP < 120f + h.script._player_stats.player_arr[0].player_skilllevel * h.script._player_stats.hplevelplus)
 		{
-			h.script._world.player_HP += (float)((int)h.script._all_stats.item_arr[h.script._inven_stats.pocket_arr[this.target_num_inven - 30].item].effect);
+			h.script._world.player_HP += (int)h.script._all_stats.item_arr[h.script._inven_stats.pocket_arr[this.target_num_inven - 30].item].effect;
 			h.script._inven_stats.pocket_arr[this.target_num_inven - 30].stats = 0;
 			h.script._world.check_PlayerhelthData();
 			h.script._world.effect_success();
@@ -1058,7 +1058,7 @@ public class store_stats : MonoBehaviour
 
 	private void btn_feed_pocket_water()
 	{
-		h.script._world.zombie_water += (float)((int)h.script._all_stats.item_arr[h.script._inven_stats.pocket_arr[this.target_num_inven - 30].item].effect);
+		h.script._world.zombie_water += (int)h.script._all_stats.item_arr[h.script._inven_stats.pocket_arr[this.target_num_inven - 30].item].effect;
 		h.script._inven_stats.pocket_arr[this.target_num_inven - 30].stats = 0;
 		h.script._world.check_PlayerhelthData();
 		h.script._world.effect_yum();
@@ -1066,7 +1066,7 @@ public class store_stats : MonoBehaviour
 
 	private void btn_feed_pocket_food()
 	{
-		h.script._world.zombie_food += (float)((int)h.script._all_stats.item_arr[h.script._inven_stats.pocket_arr[this.target_num_inven - 30].item].effect);
+		h.script._world.zombie_food += (int)h.script._all_stats.item_arr[h.script._inven_stats.pocket_arr[this.target_num_inven - 30].item].effect;
 		h.script._inven_stats.pocket_arr[this.target_num_inven - 30].stats = 0;
 		h.script._world.check_PlayerhelthData();
 		h.script._world.effect_yum();
