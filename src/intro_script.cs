@@ -80,7 +80,7 @@ public class intro_script : MonoBehaviour
 		if (singletone.Instance.first_time.Equals(0) && singletone.Instance.On_tutorial.Equals(0))
 		{
 			StartCoroutine(IE_BTN_NextAnimStart());
-			btn_previous.gameObject.SetActive(false);
+			btn_previous.SetActive(false);
 		}
 		else {
 			pop_loading.SetActive(true);
@@ -92,7 +92,7 @@ public class intro_script : MonoBehaviour
 	{
 		healthTips.SetActive(false);
 		StartCoroutine(IE_BTN_NextAnimStart());
-		btn_previous.gameObject.SetActive(false);
+		btn_previous.SetActive(false);
 	}
 
 	public void btn_Language(int a)
@@ -185,7 +185,7 @@ public class intro_script : MonoBehaviour
 		pop_intro.SetActive(true);
 		pop_intro.transform.GetChild(0).gameObject.SetActive(false);
 		story_cover.gameObject.SetActive(true);
-		Vector2 uiRootSize = story_cover.transform.GetUIRootCanvasSize();
+		Vector2 uiRootSize = story_cover.GetUIRootCanvasSize();
 		story_cover.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f);
 		story_cover.GetComponent<RectTransform>().DOAnchorPosY(-uiRootSize.y - 5, 0.3f);
 		btn_next.transform.localScale = Vector3.zero;
@@ -195,7 +195,7 @@ public class intro_script : MonoBehaviour
 		story_cover.GetComponent<RectTransform>().DOAnchorPosY(0f, 0.3f);
 		yield return new WaitForSeconds(0.7f);
 		yield return new WaitForSeconds(1f);
-		btn_next.gameObject.SetActive(true);
+		btn_next.SetActive(true);
 		btn_next.transform.DOScale(1, 0.2f).SetEase(Ease.OutBack);
 	}
 
@@ -205,13 +205,13 @@ public class intro_script : MonoBehaviour
 	/// <returns></returns>
 	public IEnumerator IE_BTN_NextAnim()
 	{
-		Vector2 uiRootSize = story_cover.transform.GetUIRootCanvasSize();
+		Vector2 uiRootSize = story_cover.GetUIRootCanvasSize();
 		story_cover.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f);
 		story_cover.GetComponent<RectTransform>().DOAnchorPosY(-uiRootSize.y - 5, 0.3f);
 		btn_next.transform.DOScale(0, 0.2f).SetEase(Ease.InBack);
 		btn_next.GetComponent<Button>().interactable = false;
 		yield return new WaitForSeconds(0.2f);
-		btn_next.gameObject.SetActive(false);
+		btn_next.SetActive(false);
 		yield return new WaitForSeconds(0.3f);
 		intro_num++;
 		for (int i = 0; i < intro.Length; i++)
@@ -221,7 +221,7 @@ public class intro_script : MonoBehaviour
 		intro[intro_num].SetActive(true);
 		story_cover.GetComponent<RectTransform>().DOAnchorPosY(0f, 0.3f);
 		yield return new WaitForSeconds(1f);
-		btn_next.gameObject.SetActive(true);
+		btn_next.SetActive(true);
 		btn_next.GetComponent<Button>().interactable = true;
 		btn_next.transform.DOScale(1, 0.2f).SetEase(Ease.OutBack);
 	}

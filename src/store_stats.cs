@@ -721,10 +721,10 @@ public class store_stats : MonoBehaviour
 	/// </summary>
 	public void make_vaccine()
 	{
-		h.script._tuto.tutorial_arr[4].sign_object.gameObject.SetActive(false);
+		h.script._tuto.tutorial_arr[4].sign_object.SetActive(false);
 		if (singletone.Instance.On_tutorial < 6)
 		{
-			h.script._tuto.tutorial_arr[4].otherUseObject.gameObject.SetActive(true);
+			h.script._tuto.tutorial_arr[4].otherUseObject.SetActive(true);
 		}
 		// Checks are made in this order, each with its own message: the state value 7 gives 8,
 		// gold gives 13, drug gives 14, generator below 400 gives 20, and a change already running

@@ -47,8 +47,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
-
 		public bool activeSelf { get; private set; }
 
 		public bool activeInHierarchy { get { return this.activeSelf && (this.transform.parent == null || this.transform.parent.gameObject.activeInHierarchy); } }
