@@ -247,10 +247,9 @@ public class intro_script : MonoBehaviour
 
     private IEnumerator RequestUrl()
     {
-		String urlStr = this.cross_promotion_url;
 		String postData = "{'appname':'monsterwife', 'channel':'uc','platform':'android','language':'chinese'}";
 
-		string result = PostUrl(urlStr, postData);
+		string result = PostUrl(this.cross_promotion_url, postData);
 
 		JsonData deJson = JsonMapper.ToObject(result);
 		int message = int.Parse(deJson["message"].ToJson());
@@ -305,8 +304,7 @@ public class intro_script : MonoBehaviour
 		}
 
 		HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-		Stream sstream = httpWebResponse.GetResponseStream();
-		using (StreamReader streamReader = new StreamReader(sstream, Encoding.UTF8))
+		using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream(), Encoding.UTF8))
 		{
 			result = streamReader.ReadToEnd();
 		}
