@@ -6,19 +6,19 @@ using UnityEngine;
 /// </summary>
 public class all_stats : MonoBehaviour
 {
-	public all_stats.item[] item_arr;
+	public item[] item_arr;
 
 	public int[] cookie_price_arr;
 
-	public all_stats.source[] source_arr;
+	public source[] source_arr;
 
-	public all_stats.cart[] cart_arr;
+	public cart[] cart_arr;
 
-	public all_stats.vaccine[] vaccine_arr;
+	public vaccine[] vaccine_arr;
 
-	public all_stats.machine_upgrade[] machine_upgrade_arr;
+	public machine_upgrade[] machine_upgrade_arr;
 
-	public all_stats.machine[] machine_arr;
+	public machine[] machine_arr;
 
 	[Serializable]
 	public class item

@@ -7,9 +7,9 @@ using UnityEngine.UI;
 /// </summary>
 public class inven_stats : MonoBehaviour
 {
-	public inven_stats.inven[] inven_arr;
+	public inven[] inven_arr;
 
-	public inven_stats.pocket[] pocket_arr;
+	public pocket[] pocket_arr;
 
 	public Sprite[] source_sprite;
 

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class player_stats : MonoBehaviour
 {
-	public player_stats.skill[] player_arr;
+	public skill[] player_arr;
 
 	public int player_level;
 

@@ -1535,13 +1535,13 @@ public class store_stats : MonoBehaviour
 	public GameObject frame_drop;
 
 	[SerializeField]
-	public store_stats.list_store[] list_store_arr;
+	public list_store[] list_store_arr;
 
-	public store_stats.list_store[] list_store2_arr;
+	public list_store[] list_store2_arr;
 
-	public store_stats.list_store[] list_stall_arr;
+	public list_store[] list_stall_arr;
 
-	public store_stats.list_store[] list_magicstore_arr;
+	public list_store[] list_magicstore_arr;
 
 	[SerializeField]
 	private Sprite[] m_spPayMent;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class tuto : MonoBehaviour
 {
-	public tuto.tutorial[] tutorial_arr;
+	public tutorial[] tutorial_arr;
 
 	/// <summary>
 	/// Once the current step is completed, moves on to the next step, saves it and shows its sign.
